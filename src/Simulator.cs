@@ -102,7 +102,7 @@ namespace MiniMIPS
     public static int Signed(int i)
     {
       int j;
-      j = i % 256;
+      j = (i % 256 + 256) % 256;
       return (j < 128) ? j : (j - 256);
     }
 
