@@ -21,6 +21,20 @@ namespace MiniMIPS.Tests
             return form;
         }
 
+        // Adds a line at the end of the program: an op of the list, its three fields and a comment.
+        public static Instruction AddLine(MainForm form, string op, int a, int b, int c, string comments = "")
+        {
+            Grid(form).SelectedIndex = -1;
+            Click(form, "btnAdd");
+            Instruction line = Row(form, Grid(form).Items.Count - 1);
+            line.Op = new OperationList().Find(o => o.Name == op);
+            line.Params[0] = a;
+            line.Params[1] = b;
+            line.Params[2] = c;
+            line.Comments = comments;
+            return line;
+        }
+
         public static T Get<T>(Form form, string field)
         {
             return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
@@ -69,23 +83,35 @@ namespace MiniMIPS.Tests
             typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
         }
 
-        // Answers the next dialog that opens while the action runs: types fileName into a file dialog's
-        // name box when given, then clicks the button. Gives back the dialog's caption and texts.
-        public static List<string> Answer(Form form, string button, Action action, string fileName = null)
+        // Answers each dialog that opens while the action runs with the next button, typing fileName into
+        // a file dialog's name box; a dialog with no such button is closed. Gives back each dialog's texts.
+        public static List<string> Answer(Form form, Action action, string fileName, params string[] buttons)
         {
             List<string> seen = new List<string>();
+            Queue<string> replies = new Queue<string>(buttons);
+            Form answered = null;
             Timer timer = new Timer();
             timer.Interval = 100;
             timer.Tick += delegate {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible);
-                if (dialog == null)
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != form && f != answered && f.Visible);
+                if (dialog == null || replies.Count == 0)
                     return;
-                timer.Stop();
+                answered = dialog;
                 seen.Add(dialog.Text);
                 seen.AddRange(Descendants(dialog).OfType<Label>().Select(l => l.Text));
-                if (fileName != null)
-                    Descendants(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
-                Descendants(dialog).OfType<Button>().First(b => b.Text == button).PerformClick();
+                // A message box may paint its text itself, from a field of its own.
+                seen.AddRange(dialog.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(dialog)).Where(t => t != null));
+                seen.AddRange(Descendants(dialog).OfType<ListBox>().SelectMany(l => l.Items.Cast<object>()).Select(i => i.ToString()));
+                ComboBox name = Descendants(dialog).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                if (name != null)
+                    name.Text = fileName;
+                string reply = replies.Dequeue();
+                Button button = Descendants(dialog).OfType<Button>().FirstOrDefault(b => b.Text == reply);
+                if (button != null)
+                    button.PerformClick();
+                else
+                    dialog.Close();
             };
             timer.Start();
             action();
