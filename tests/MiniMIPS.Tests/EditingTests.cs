@@ -12,7 +12,7 @@ namespace MiniMIPS.Tests
             using (MainForm form = Ui.Start())
             {
                 Assert.Equal("MiniMIPS Sim - untitled.mips", form.Text);
-                Assert.Equal(0, Ui.Grid(form).Items.Count);
+                Assert.Empty(Ui.Grid(form).Items);
                 Assert.True(Ui.Get<Button>(form, "btnStart").Enabled);
                 foreach (string button in new[] { "btnReset", "btnStep", "btnRun", "btnPause", "btnGoTo" })
                     Assert.False(Ui.Get<Button>(form, button).Enabled, button);

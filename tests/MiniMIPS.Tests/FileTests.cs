@@ -54,7 +54,7 @@ namespace MiniMIPS.Tests
                 List<string> refused = Ui.Answer(form, () => Ui.Click(form, "btnLoad"), foreign, "Open", "OK");
                 Assert.Contains("Error Loading File!", refused);
                 Assert.Contains(refused, t => t.StartsWith("Unexpected type in file"));
-                Assert.Equal(1, Ui.Grid(form).Items.Count);
+                Assert.Single(Ui.Grid(form).Items);
                 Assert.Equal("kept", Ui.Cell(form, 0, "colComments"));
             }
             File.Delete(text);
@@ -70,9 +70,9 @@ namespace MiniMIPS.Tests
                 Ui.AddLine(form, "add", 1, 0, 0);
                 Ui.Answer(form, () => Ui.Click(form, "btnSave"), file, "Save");
                 Assert.Contains("Clear all?", Ui.Answer(form, () => Ui.Click(form, "btnClear"), null, "No"));
-                Assert.Equal(1, Ui.Grid(form).Items.Count);
+                Assert.Single(Ui.Grid(form).Items);
                 Ui.Answer(form, () => Ui.Click(form, "btnClear"), null, "Yes");
-                Assert.Equal(0, Ui.Grid(form).Items.Count);
+                Assert.Empty(Ui.Grid(form).Items);
                 Assert.Equal("MiniMIPS Sim - untitled.mips", form.Text);
             }
             File.Delete(file);

@@ -106,14 +106,17 @@ namespace MiniMIPS.Tests
         {
             using (MainForm form = Ui.Start())
             {
-                Ui.AddLine(form, "add", 7, 7, 0);
+                Ui.AddLine(form, "add", 7, 7, 7);
+                Ui.AddLine(form, "add", 1, 7, 0);
                 Ui.Click(form, "btnStart");
                 Ui.Get<NumericUpDown>(form, "nudSWs").Value = 200;
                 Assert.Equal("11001000", Ui.Get<Label>(form, "lblSWs").Text);
                 Ui.Click(form, "btnStep");
-                Assert.Equal(200, Ui.Get<NumericUpDown>(form, "nudLEDs").Value);
-                Assert.Equal("11001000", Ui.Get<Label>(form, "lblLEDs").Text);
-                Assert.Equal(new[] { "$SWs = 200 (-56)", "$LEDs = 200 (-56)" }, Registers(form).Skip(7));
+                Ui.Click(form, "btnStep");
+                Assert.Equal(144, Ui.Get<NumericUpDown>(form, "nudLEDs").Value);
+                Assert.Equal("10010000", Ui.Get<Label>(form, "lblLEDs").Text);
+                Assert.Equal("$r1 = 200 (-56)", Registers(form)[1]);
+                Assert.Equal(new[] { "$SWs = 200 (-56)", "$LEDs = 144 (-112)" }, Registers(form).Skip(7));
             }
         }
 

@@ -69,17 +69,6 @@ namespace MiniMIPS.Tests
         }
 
         [Fact]
-        public void RegisterSevenReadsTheSwitchesAndDrivesTheLeds()
-        {
-            Simulator sim = new Simulator(new List<Instruction> { Line("add", 7, 7, 7), Line("add", 1, 7, 0) });
-            sim.SWs = 3;
-            sim.Step();
-            sim.Step();
-            Assert.Equal(6, sim.LEDs);
-            Assert.Equal(3, sim.Registers[1].Value);
-        }
-
-        [Fact]
         public void InstructionsEncodeToSixteenBits()
         {
             Instruction sub = Line("sub", 3, 1, 2), addi = Line("addi", 2, 1, -3), j = Line("j", 5, 0, 0);
