@@ -96,7 +96,6 @@ namespace BrightIdeasSoftware
     {
         public enum CellEditActivateMode { None, SingleClick }
 
-        readonly List<OLVColumn> allColumns = new List<OLVColumn>();
         Control editor;
         OLVListItem editItem;
         OLVColumn editColumn;
@@ -106,7 +105,7 @@ namespace BrightIdeasSoftware
         public event CellEditEventHandler CellEditFinishing;
         public event EventHandler<ItemsChangedEventArgs> ItemsChanged;
 
-        public List<OLVColumn> AllColumns { get { return allColumns; } }
+        public List<OLVColumn> AllColumns { get; } = new List<OLVColumn>();
         public CellEditActivateMode CellEditActivation { get; set; }
         public RowFormatterDelegate RowFormatter { get; set; }
         public bool HasCollapsibleGroups { get; set; }
