@@ -568,6 +568,7 @@ namespace MiniMIPS
             }
             catch (Exception error)
             {
+                this.fileChanged = true;
                 MessageBox.Show(error.Message.ToString(), "Error Saving File!", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }

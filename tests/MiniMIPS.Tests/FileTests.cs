@@ -93,6 +93,12 @@ namespace MiniMIPS.Tests
             }
             using (MainForm form = Ui.Start())
             {
+                Ui.AddLine(form, "add", 1, 0, 0);
+                Assert.Contains("Error Saving File!", Ui.Answer(form, () => Ui.Click(form, "btnSave"), "/proc/unwritable.mips", "Save", "OK"));
+                Assert.Contains("Save changes before exit?", Ui.Answer(form, form.Close, null, "No"));
+            }
+            using (MainForm form = Ui.Start())
+            {
                 Ui.Answer(form, () => Ui.Click(form, "btnLoad"), file, "Open");
                 Assert.Equal("saved on exit", Ui.Row(form, 0).Comments);
             }

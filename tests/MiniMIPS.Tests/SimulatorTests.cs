@@ -76,6 +76,7 @@ namespace MiniMIPS.Tests
             Assert.Equal("029A", sub.Hex);
             Assert.Equal("0100001010111101", addi.Binary);
             Assert.Equal("42BD", addi.Hex);
+            Assert.Equal("42BD", new Instruction(addi.Op, new List<int> { 2, 1, -3 }).Hex);
             Assert.Equal("0010000000000101", j.Binary);
             Assert.Equal("x\"20\",x\"05\"", j.VHDL);
         }

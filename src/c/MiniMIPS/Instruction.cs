@@ -23,7 +23,7 @@ namespace MiniMIPS
         // Initialize From Assembly
         public Instruction(Operation op, List<int> param)
         {
-            Op = op;
+            m_op = op;
             Params = param;
         }
 
