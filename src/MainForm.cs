@@ -186,8 +186,7 @@ namespace MiniMIPS
             };
             colB.AspectPutter = delegate(object x, object y) {
                 Instruction ins = (Instruction)x;
-                int tmp = (int)y;
-                ins.Params[1] = tmp;
+                ins.Params[1] = (int)y;
             };
 
 
@@ -213,8 +212,7 @@ namespace MiniMIPS
             };
             colC.AspectPutter = delegate(object x, object y) {
                 Instruction ins = (Instruction)x;
-                int tmp = (int)y;
-                ins.Params[2] = tmp;
+                ins.Params[2] = (int)y;
             };
 
 
@@ -227,8 +225,7 @@ namespace MiniMIPS
                 Instruction ins = (Instruction)x;
                 Op op = (Op)y;
 
-                Operation o = this.opList[(int)op];
-                ins.Op = o;
+                ins.Op = this.opList[(int)op];
             };
 
             olvIns.RowFormatter = delegate(OLVListItem olvi) {
@@ -569,7 +566,7 @@ namespace MiniMIPS
             catch (Exception error)
             {
                 this.fileChanged = true;
-                MessageBox.Show(error.Message.ToString(), "Error Saving File!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(error.Message, "Error Saving File!", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -592,7 +589,7 @@ namespace MiniMIPS
                 }
                 catch (Exception error)
                 {
-                    MessageBox.Show(error.Message.ToString(), "Error Loading File!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(error.Message, "Error Loading File!", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 RefreshListView(true);
             }
@@ -756,7 +753,7 @@ namespace MiniMIPS
                     lbRegisters.Items.Add("$r" + i + " = " + r.Value);
                 }
             }
-            if (sim.SWs != (int)Int8.Unsigned(sim.SWs))
+            if (sim.SWs != Int8.Unsigned(sim.SWs))
             {
                 lbRegisters.Items.Add("$SWs = " + Int8.Unsigned(sim.SWs) + " (" + sim.SWs + ")");
             }
@@ -764,7 +761,7 @@ namespace MiniMIPS
             {
                 lbRegisters.Items.Add("$SWs = " + sim.SWs);
             }
-            if (sim.LEDs != (int)Int8.Unsigned(sim.LEDs))
+            if (sim.LEDs != Int8.Unsigned(sim.LEDs))
             {
                 lbRegisters.Items.Add("$LEDs = " + Int8.Unsigned(sim.LEDs) + " (" + sim.LEDs + ")");
             }
@@ -796,8 +793,8 @@ namespace MiniMIPS
             if (focus)
                 this.olvIns.Focus();
 
-            nudLEDs.Value = (decimal) Int8.Unsigned(sim.LEDs);
-            nudSWs.Value = (decimal) Int8.Unsigned(sim.SWs);
+            nudLEDs.Value = Int8.Unsigned(sim.LEDs);
+            nudSWs.Value = Int8.Unsigned(sim.SWs);
 
             lblLEDs.Text = BinaryString.FromInt(sim.LEDs, 8);
             lblSWs.Text = BinaryString.FromInt(sim.SWs, 8);
@@ -930,7 +927,7 @@ namespace MiniMIPS
             }
             catch (Exception error)
             {
-                MessageBox.Show(error.Message.ToString(), "Error Exporting File!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(error.Message, "Error Exporting File!", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
