@@ -47,7 +47,7 @@ namespace MiniMIPS
             this.lblTitle = new Label();
             this.lbDetails = new ListBox();
             this.linkProject = new LinkLabel();
-            base.SuspendLayout();
+            this.SuspendLayout();
             this.lblTitle.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.lblTitle.Location = new System.Drawing.Point(12, 9);
             this.lblTitle.Name = "lblTitle";
@@ -69,15 +69,15 @@ namespace MiniMIPS
             this.linkProject.TabStop = true;
             this.linkProject.Text = "Google Code Project";
             this.linkProject.LinkClicked += new LinkLabelLinkClickedEventHandler(this.LinkProjectLinkClicked);
-            base.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new System.Drawing.Size(284, 142);
-            base.Controls.Add(this.linkProject);
-            base.Controls.Add(this.lbDetails);
-            base.Controls.Add(this.lblTitle);
-            base.Name = "AboutForm";
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(284, 142);
+            this.Controls.Add(this.linkProject);
+            this.Controls.Add(this.lbDetails);
+            this.Controls.Add(this.lblTitle);
+            this.Name = "AboutForm";
             this.Text = "About";
-            base.ResumeLayout(false);
+            this.ResumeLayout(false);
         }
     }
 }
